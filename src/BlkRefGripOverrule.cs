@@ -220,6 +220,7 @@ namespace DallaRel
         /// <summary>
         /// 作为命令调用来开关Overrule
         /// </summary>
+        [CommandMethod("GripOverruleOnOff")]
         public static void GripOverruleOnOff()
         {
             //获取主要参数

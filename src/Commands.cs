@@ -5,12 +5,14 @@ using ZwSoft.ZwCAD.ApplicationServices;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.EditorInput;
 using ZwSoft.ZwCAD.Geometry;
+using ZwSoft.ZwCAD.Runtime;
 using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
 
 namespace DallaRel
 {
     public class Commands
     {
+        [CommandMethod("EXDIMORDINATE")]
         public void EXDIMORDINATE()
         {
             var db = HostApplicationServices.WorkingDatabase;

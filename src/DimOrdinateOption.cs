@@ -18,7 +18,7 @@ namespace DallaRel
     class DimOrdinateOption
     {
         #region
-        public enum ETextDirection { AlignedWithDimOCSXAxis = 0, AlignedWithWCSXAxis = 1 };
+        public enum ETextDirection { AlignedWithDimCSXAxis = 0, AlignedWithWCSXAxis = 1 };
         public string TextStyle { get; set; }
         public ObjectId TextStyleId{ get; set; }
         public double TextStyleWidthFactor { get; set; } = 1.0;

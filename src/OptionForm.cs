@@ -50,6 +50,7 @@ namespace DallaRel
 
         private void BT_Cancel_Click(object sender, EventArgs e)
         {
+            DimOrdinateBlock.DefaultOpt.SetCS();
             this.Close();
         }
 

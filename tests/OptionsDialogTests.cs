@@ -92,6 +92,21 @@ namespace DallaRel.Tests
         }
 
         [Fact]
+        public void CancelPutsBackTheUcsOfTheOptionsInForce()
+        {
+            Ed.CurrentUserCoordinateSystem = Matrix3d.Displacement(new Vector3d(5, 5, 0));
+            Drive(form =>
+            {
+                Find<RadioButton>(form, "RB_WCS").Checked = true;
+                Click(form, "BT_Cancel");
+            });
+
+            Run("EXDIMORDINATE", "O", "1,1", "2,2", "");
+
+            Assert.Equal(new[] { "1.000", "1.000", "(6,6,0)", "(7,7,0)" }, XData(Labels().Single()).Skip(2));
+        }
+
+        [Fact]
         public void TheTextStyleComesFromTheDrawingAndFallsBackToStandard()
         {
             Settings.Default.TextStyle = "narrow";

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DallaRel.Properties;
 using ZwSoft.ZwCAD.DatabaseServices;
@@ -78,6 +79,8 @@ namespace DallaRel.Tests
             }, form =>
             {
                 Click(form, "BT_Help");
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(Find<Button>(form, "BT_Help"), new object[] { new KeyEventArgs(Keys.Alt | Keys.H) });
                 Click(form, "BT_Cancel");
             });
 
@@ -85,7 +88,7 @@ namespace DallaRel.Tests
 
             Assert.Equal(new[] { DallaRelRes.IDS_ZWCAD_MSG }, warnings);
             Assert.Equal(new[] { true }, focused);
-            Assert.Contains("Help: EXDIMORDINATE", output);
+            Assert.Equal(2, output.Split('\n').Count(l => l == "Help: EXDIMORDINATE"));
             Assert.Equal(2.5, Parts(Labels().Single()).X.Height);
             Settings.Default.Reload();
             Assert.NotEqual(0, Settings.Default.TextSize);

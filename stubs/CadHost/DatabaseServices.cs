@@ -365,7 +365,12 @@ namespace ZwSoft.ZwCAD.DatabaseServices
     public enum GetGripPointsFlags { GripPointsOnly = 1 }
     public enum MoveGripPointsFlags { Polar = 1 }
     public enum GripStatus { GripsDone = 0, GripsToBeDeleted = 1, GripAbort = 3 }
-    public class GripDataCollection : List<object> { }
+    public class GripData
+    {
+        public Point3d GripPoint { get; set; }
+    }
+
+    public class GripDataCollection : List<GripData> { }
 
     public class Overrule : RXObject
     {
@@ -386,17 +391,30 @@ namespace ZwSoft.ZwCAD.DatabaseServices
                 .FirstOrDefault(o => o.xdataFilter == null || entity.HasXDataOf(o.xdataFilter));
     }
 
-    /// <summary>The base behaviour: a block reference has one grip, its position, and moves by the offset.</summary>
+    /// <summary>
+    /// The base behaviour: a block reference has one grip, its position, and moves by the offset. The grip-data forms,
+    /// which the host calls, hand on to the point forms.
+    /// </summary>
     public class GripOverrule : Overrule
     {
-        public virtual void GetGripPoints(Entity entity, GripDataCollection grips, double curViewUnitSize, int gripSize, Vector3d curViewDir, GetGripPointsFlags bitFlags) { }
+        public virtual void GetGripPoints(Entity entity, GripDataCollection grips, double curViewUnitSize, int gripSize, Vector3d curViewDir, GetGripPointsFlags bitFlags)
+        {
+            var points = new Point3dCollection();
+            GetGripPoints(entity, points, new IntegerCollection(), new IntegerCollection());
+            grips.AddRange(points.Select(p => new GripData { GripPoint = p }));
+        }
 
         public virtual void GetGripPoints(Entity entity, Point3dCollection gripPoints, IntegerCollection snapModes, IntegerCollection geometryIds)
         {
             if (entity is BlockReference reference) gripPoints.Add(reference.Position);
         }
 
-        public virtual void MoveGripPointsAt(Entity entity, GripDataCollection grips, Vector3d offset, MoveGripPointsFlags bitFlags) { }
+        public virtual void MoveGripPointsAt(Entity entity, GripDataCollection grips, Vector3d offset, MoveGripPointsFlags bitFlags)
+        {
+            var indices = new IntegerCollection();
+            indices.AddRange(Enumerable.Range(0, grips.Count));
+            MoveGripPointsAt(entity, indices, offset);
+        }
 
         public virtual void MoveGripPointsAt(Entity entity, IntegerCollection indices, Vector3d offset)
         {

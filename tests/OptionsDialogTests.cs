@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -36,6 +38,31 @@ namespace DallaRel.Tests
                 Assert.Equal("_DOT", ((BlockTableRecord)tr.GetObject(parts.Leader.Dimldrblk, OpenMode.ForRead)).Name);
             Settings.Default.Reload();
             Assert.Equal((1u, 5.0, true, "_DOT"), (Settings.Default.Decimal, Settings.Default.TextSize, Settings.Default.Exchange, Settings.Default.ArrowStyle));
+        }
+
+        /// <summary>The settings file of this test program, if it has one.</summary>
+        static string Store() => Directory.GetFiles(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "user.config",
+            SearchOption.AllDirectories).FirstOrDefault(f => f.Contains(typeof(OptionsDialogTests).Assembly.GetName().Name));
+
+        [Fact]
+        public void SavingTheOptionsIntoANewStoreKeepsTheBatchChoices()
+        {
+            string store = Store();
+            string kept = store == null ? null : File.ReadAllText(store);
+            if (store != null) File.Delete(store);
+            Settings.Default.Reload();
+            try
+            {
+                Drive(form => Click(form, "BT_Confirm"));
+                Run("EXDIMORDINATE", "O", "");
+
+                Settings.Default.Reload();
+                Assert.Equal((DallaRelRes.IDS_POSLIST_RIGHTTOP, 10.0, true), (Settings.Default.Position, Settings.Default.Offset, Settings.Default.DimCircle));
+            }
+            finally
+            {
+                if (kept == null) File.Delete(Store()); else File.WriteAllText(store, kept);
+            }
         }
 
         [Fact]

@@ -23,7 +23,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         public override string ToString() => "(" + TypeCode + "," + Value + ")";
     }
 
-    public class ResultBuffer : IEnumerable<TypedValue>, IDisposable
+    public class ResultBuffer : IEnumerable<TypedValue>
     {
         readonly List<TypedValue> values = new List<TypedValue>();
         public ResultBuffer(params TypedValue[] values) { this.values.AddRange(values); }
@@ -31,7 +31,6 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         public TypedValue[] AsArray() => values.ToArray();
         public IEnumerator<TypedValue> GetEnumerator() => values.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-        public void Dispose() { }
     }
 
     public struct ObjectId
@@ -47,7 +46,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         public override string ToString() => "(" + (Object == null ? "0" : Object.Handle) + ")";
     }
 
-    public class DBObject : RXObject, IDisposable
+    public class DBObject : RXObject
     {
         ResultBuffer xdata;
         internal long handle;
@@ -76,7 +75,6 @@ namespace ZwSoft.ZwCAD.DatabaseServices
 
         public void Erase() => IsErased = true;
         public void UpgradeOpen() { }
-        public void Dispose() { }
 
         /// <summary>A deep copy that belongs to no drawing.</summary>
         public virtual object Clone()

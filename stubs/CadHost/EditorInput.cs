@@ -13,36 +13,26 @@ using ZwSoft.ZwCAD.GraphicsInterface;
 
 namespace ZwSoft.ZwCAD.EditorInput
 {
-    public enum PromptStatus { None = 5000, Modeless = 5027, Other = 5028, OK = 5100, Keyword = -5005, Cancel = -5002, Error = -5001 }
+    public enum PromptStatus { None = 5000, OK = 5100, Keyword = -5005, Cancel = -5002, Error = -5001 }
     public enum SamplerStatus { OK = 0, NoChange = 1, Cancel = 2 }
     public enum CursorType { NotSpecified = 0 }
     [Flags]
     public enum UserInputControls { Accept3dCoordinates = 0x80, NoZeroResponseAccepted = 0x2, NoNegativeResponseAccepted = 0x4 }
 
-    public class Keyword
+    public class KeywordCollection
     {
-        internal Keyword(string global, string local, string display) { GlobalName = global; LocalName = local; DisplayName = display; }
-        public string GlobalName { get; }
-        public string LocalName { get; }
-        public string DisplayName { get; }
-    }
-
-    public class KeywordCollection : IEnumerable<Keyword>
-    {
-        readonly List<Keyword> keywords = new List<Keyword>();
-        public void Add(string globalName, string localName, string displayName) => keywords.Add(new Keyword(globalName, localName, displayName));
+        readonly List<(string Global, string Local, string Display)> keywords = new List<(string, string, string)>();
+        public void Add(string globalName, string localName, string displayName) => keywords.Add((globalName, localName, displayName));
         public string Default { get; set; }
-        internal string Display => keywords.Count == 0 ? "" : " [" + string.Join("/", keywords.Select(k => k.DisplayName)) + "]";
+        internal string Display => keywords.Count == 0 ? "" : " [" + string.Join("/", keywords.Select(k => k.Display)) + "]";
 
         /// <summary>The global name of the keyword typed by its global or local name, any case, with or without a leading "_".</summary>
         internal string Match(string typed)
         {
             typed = typed.TrimStart('_');
-            return keywords.FirstOrDefault(k => typed.Equals(k.GlobalName, StringComparison.OrdinalIgnoreCase)
-                || typed.Equals(k.LocalName, StringComparison.OrdinalIgnoreCase))?.GlobalName;
+            return keywords.FirstOrDefault(k => typed.Equals(k.Global, StringComparison.OrdinalIgnoreCase)
+                || typed.Equals(k.Local, StringComparison.OrdinalIgnoreCase)).Global;
         }
-        public IEnumerator<Keyword> GetEnumerator() => keywords.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
     public class PromptOptions

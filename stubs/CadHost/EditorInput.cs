@@ -198,7 +198,7 @@ namespace ZwSoft.ZwCAD.EditorInput
             while (true)
             {
                 text = CadHost.Input.ReadLine(options.Message + options.Keywords.Display + ": ");
-                if (text == null || text.Trim().Equals("esc", StringComparison.OrdinalIgnoreCase)) return PromptStatus.Cancel;
+                if (text == null || CadHost.Input.IsEscape(text)) return PromptStatus.Cancel;
                 text = text.Trim();
                 if (text.Length == 0 && options.Keywords.Default != null) text = options.Keywords.Default;
                 else if (text.Length == 0 && options.AllowNone) return PromptStatus.None;
@@ -259,7 +259,7 @@ namespace ZwSoft.ZwCAD.EditorInput
         public PromptSelectionResult GetSelection(PromptSelectionOptions options, SelectionFilter filter)
         {
             var text = CadHost.Input.ReadLine("Select objects: ");
-            if (text == null || text.Trim().Equals("esc", StringComparison.OrdinalIgnoreCase))
+            if (text == null || CadHost.Input.IsEscape(text))
                 return new PromptSelectionResult(PromptStatus.Cancel, null);
             var handles = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             var all = text.Trim().Equals("all", StringComparison.OrdinalIgnoreCase);

@@ -257,9 +257,9 @@ namespace DallaRel
                 dlg.FileName = "OrdinateTable";
                 if (dlg.ShowDialog() != DialogResult.OK) return;
 
-                // The file is opened in append mode with the system default encoding. Saving to an
-                // existing file adds another header and more rows below its current contents.
-                System.IO.StreamWriter sw = new System.IO.StreamWriter(dlg.FileName, true, System.Text.Encoding.Default);
+                // The file is written with the system default encoding. Saving to an existing file
+                // replaces its contents, as the save dialog's overwrite question says.
+                System.IO.StreamWriter sw = new System.IO.StreamWriter(dlg.FileName, false, System.Text.Encoding.Default);
                 sw.WriteLine(Properties.DallaRelRes.IDS_SAVEFILE_HEADER);
                 for (int i = 0; i < selSet.Count; i++)
                 {

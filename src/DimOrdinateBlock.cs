@@ -309,7 +309,7 @@ namespace DallaRel
                     rat.Add(ratr);
                     trans.AddNewlyCreatedDBObject(ratr, true);
                 }
-                ResultBuffer rb = new ResultBuffer();
+                using ResultBuffer rb = new ResultBuffer();
                 rb.Add(new TypedValue((int)DxfCode.ExtendedDataRegAppName, PlugInApplication.AppName));
                 // The first string after the app name is a local timestamp with milliseconds,
                 // prefixed "ZB_", so two labels made in the same second still differ.

@@ -199,9 +199,9 @@ namespace DallaRel
                     TextStyleTableRecord textStyleTableRecord = transaction.GetObject(id, OpenMode.ForRead) as TextStyleTableRecord;
                     
                     // Skips records whose name is null or empty so that only named styles reach
-                    // the list.
+                    // the list. It holds copies, which stay readable after the transaction ends.
                     if (!string.IsNullOrEmpty(textStyleTableRecord.Name))
-                        textStyleList.Add(textStyleTableRecord);
+                        textStyleList.Add(textStyleTableRecord.Clone() as TextStyleTableRecord);
                 }
                 transaction.Commit();
             }
@@ -235,12 +235,15 @@ namespace DallaRel
 
         private void GetArrowObjectId()
         {
-            // An empty style clears DIMBLK and takes the id from a new Leader's Dimldrblk.
+            // An empty style clears DIMBLK, takes the id from a new Leader's Dimldrblk and puts
+            // the user's DIMBLK back.
             if (ArrowStyle == "")
             {
+                string dimblk = Application.GetSystemVariable("DIMBLK") as string;
                 Application.SetSystemVariable("DIMBLK", "");
-                Leader leader = new Leader();
-                this.ArrowStyleId = leader.Dimldrblk;
+                using (Leader leader = new Leader())
+                    this.ArrowStyleId = leader.Dimldrblk;
+                Application.SetSystemVariable("DIMBLK", dimblk);
             }
             else
             {
@@ -249,10 +252,8 @@ namespace DallaRel
                 // so the lookup below can find it.
                 string dimblk = Application.GetSystemVariable("DIMBLK") as string;
                 Application.SetSystemVariable("DIMBLK", this.ArrowStyle);
-                // Puts the user's DIMBLK back only when it held a name. When it was empty it stays
-                // set to this arrow.
-                if (dimblk.Length != 0)    //set system variable value to origin
-                    Application.SetSystemVariable("DIMBLK", dimblk);
+                // Puts the user's DIMBLK back, an empty one (the default arrow) included.
+                Application.SetSystemVariable("DIMBLK", dimblk);    //set system variable value to origin
                 Transaction transaction = db.TransactionManager.StartTransaction();
                 using (transaction)
                 {

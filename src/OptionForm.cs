@@ -353,15 +353,15 @@ namespace DallaRel
             if (e.Index >= 0)
             {
                 string n = CB_ArrowStyle.GetItemText(CB_ArrowStyle.Items[e.Index]);
-                StringFormat drawFormat = new StringFormat();
+                using StringFormat drawFormat = new StringFormat();
                 drawFormat.Alignment = StringAlignment.Near;
                 // Only this exact state combination gets a white background. Every other state,
                 // including selected, gets light blue.
                 if (e.State == (DrawItemState.NoAccelerator | DrawItemState.NoFocusRect))
                 {
-                    e.Graphics.FillRectangle(new SolidBrush(Color.White), cbBound);
+                    e.Graphics.FillRectangle(Brushes.White, cbBound);
                     imageList1.Draw(e.Graphics, new Point(cbBound.Left, cbBound.Top), e.Index);
-                    e.Graphics.DrawString(n, fnt, new SolidBrush(Color.Black),
+                    e.Graphics.DrawString(n, fnt, Brushes.Black,
                         (float)(cbBound.Left + imgSize.Width), (float)(cbBound.Top));
 
                     // Draw the focus rectangle.
@@ -369,9 +369,9 @@ namespace DallaRel
                 }
                 else
                 {
-                    e.Graphics.FillRectangle(new SolidBrush(Color.LightBlue), cbBound);
+                    e.Graphics.FillRectangle(Brushes.LightBlue, cbBound);
                     imageList1.Draw(e.Graphics, new Point(cbBound.Left, cbBound.Top), e.Index);
-                    e.Graphics.DrawString(n, fnt, new SolidBrush(Color.Black),
+                    e.Graphics.DrawString(n, fnt, Brushes.Black,
                         (float)(cbBound.Left + imgSize.Width), (float)(cbBound.Top));
 
                     // Draw the focus rectangle.

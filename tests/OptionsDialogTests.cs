@@ -36,6 +36,7 @@ namespace DallaRel.Tests
             Assert.Equal(new Point3d(3, 1, 0), parts.Y.Position);
             using (var tr = parts.Leader.Database.TransactionManager.StartTransaction())
                 Assert.Equal("_DOT", ((BlockTableRecord)tr.GetObject(parts.Leader.Dimldrblk, OpenMode.ForRead)).Name);
+            Assert.Equal("", ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("DIMBLK"));
             Settings.Default.Reload();
             Assert.Equal((1u, 5.0, true, "_DOT"), (Settings.Default.Decimal, Settings.Default.TextSize, Settings.Default.Exchange, Settings.Default.ArrowStyle));
         }

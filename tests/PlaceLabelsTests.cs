@@ -12,8 +12,10 @@ namespace DallaRel.Tests
         [Fact]
         public void EachPickAndDragAddsOneLabelUntilEnter()
         {
+            Application.SetSystemVariable("DIMBLK", "_DOT");
             Run("EXDIMORDINATE", "10,20", "30,40", "5,5", "15,1", "");
 
+            Assert.Equal("_DOT", Application.GetSystemVariable("DIMBLK"));
             var labels = Labels();
             Assert.Equal(2, labels.Count);
             var xdata = XData(labels[0]);

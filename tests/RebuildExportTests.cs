@@ -46,7 +46,7 @@ namespace DallaRel.Tests
         /// the backslash.
         /// </summary>
         [Fact]
-        public void ExportAppendsAHeaderAndALinePerLabelToTheChosenFile()
+        public void ExportWritesAHeaderAndALinePerLabelToTheChosenFileInPlaceOfItsContents()
         {
             string home = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             string desktop = Directory.CreateDirectory(home + "\\Desktop").FullName;
@@ -64,7 +64,7 @@ namespace DallaRel.Tests
                 Assert.Contains("Exception: System.ComponentModel.Win32Exception", output);
                 string[] row = { ids[0] + "           10.000                    20.000", ids[1] + "           5.000                    5.000" };
                 string header = DallaRelRes.IDS_SAVEFILE_HEADER;
-                Assert.Equal(new[] { header, row[0], row[1], header, row[0], row[1] }, File.ReadAllLines(Path.Combine(desktop, "OrdinateTable.txt")));
+                Assert.Equal(new[] { header, row[0], row[1] }, File.ReadAllLines(Path.Combine(desktop, "OrdinateTable.txt")));
             }
             finally
             {

@@ -23,7 +23,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         public override string ToString() => "(" + TypeCode + "," + Value + ")";
     }
 
-    public class ResultBuffer : IEnumerable<TypedValue>
+    public class ResultBuffer : IEnumerable<TypedValue>, IDisposable
     {
         readonly List<TypedValue> values = new List<TypedValue>();
         public ResultBuffer(params TypedValue[] values) { this.values.AddRange(values); }
@@ -31,6 +31,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         public TypedValue[] AsArray() => values.ToArray();
         public IEnumerator<TypedValue> GetEnumerator() => values.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        public void Dispose() { }
     }
 
     public struct ObjectId
@@ -46,7 +47,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         public override string ToString() => "(" + (Object == null ? "0" : Object.Handle) + ")";
     }
 
-    public class DBObject : RXObject
+    public class DBObject : RXObject, IDisposable
     {
         ResultBuffer xdata;
         internal long handle;
@@ -73,6 +74,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         internal virtual IEnumerable<DBObject> Children => Enumerable.Empty<DBObject>();
         internal bool HasXDataOf(string app) => xdata != null && xdata.Any(v => v.TypeCode == 1001 && app.Equals(v.Value as string, StringComparison.OrdinalIgnoreCase));
 
+        public void Dispose() { }
         public void Erase() => IsErased = true;
         public void UpgradeOpen() { }
 

@@ -263,24 +263,24 @@ namespace DallaRel
                 sw.WriteLine(Properties.DallaRelRes.IDS_SAVEFILE_HEADER);
                 for (int i = 0; i < selSet.Count; i++)
                 {
-                    TypedValue typedvalueX1;
-                    TypedValue typedvalueY1;
-                    TypedValue typedvalueZ1;
+                    TypedValue typedvalueLabelId;
+                    TypedValue typedvalueX;
+                    TypedValue typedvalueY;
                     using (var tran = db.TransactionManager.StartTransaction())
                     {
                         var selectedObjectId = selSet[i].ObjectId;
                         var ent = tran.GetObject(selectedObjectId, OpenMode.ForRead) as BlockReference;
-                        // The XData is expected to hold X, Y and Z at indexes 1 to 3, after the
-                        // application name at index 0.
+                        // The XData is expected to hold the label id, X and Y at indexes 1 to 3,
+                        // after the application name at index 0.
                         var resultBuffer = ent.XData;
-                        typedvalueX1 = resultBuffer.AsArray()[1];
-                        typedvalueY1 = resultBuffer.AsArray()[2];
-                        typedvalueZ1 = resultBuffer.AsArray()[3];
+                        typedvalueLabelId = resultBuffer.AsArray()[1];
+                        typedvalueX = resultBuffer.AsArray()[2];
+                        typedvalueY = resultBuffer.AsArray()[3];
                         tran.Commit();
                     }
                     // Columns are separated by runs of spaces, not tabs, and each value is written
                     // with its default ToString format.
-                    sw.WriteLine(typedvalueX1.Value.ToString() + "           " + typedvalueY1.Value.ToString() + "                    " + typedvalueZ1.Value.ToString());
+                    sw.WriteLine(typedvalueLabelId.Value.ToString() + "           " + typedvalueX.Value.ToString() + "                    " + typedvalueY.Value.ToString());
                 }
                 sw.Close();
 

@@ -74,7 +74,6 @@ namespace DallaRel
         }
         protected override SamplerStatus Sampler(JigPrompts prompts)
         {
-            Editor ed = Application.DocumentManager.MdiActiveDocument.Editor;
             JigPromptPointOptions jigOpts = new JigPromptPointOptions(Properties.DallaRelRes.IDS_SPECIFY_LEADER_SECOND_POINT_MSG);
             jigOpts.Cursor = CursorType.NotSpecified;
             jigOpts.UserInputControls = (UserInputControls.Accept3dCoordinates | UserInputControls.NoNegativeResponseAccepted | UserInputControls.NoZeroResponseAccepted);
@@ -172,15 +171,15 @@ namespace DallaRel
             else if (curOpt.TextDirection == DimOrdinateOption.ETextDirection.AlignedWithDimCSXAxis)
             {
                 //transform to dim CS, get endpoint coord, transform back to WCS
-                Point3d wcsStartPoint = line.StartPoint.TransformBy(curOpt.DimCS.Inverse());
+                Point3d dimLineStartPoint = line.StartPoint.TransformBy(curOpt.DimCS.Inverse());
                 Point3d dimLineEndPoint;
                 if (secondPointDimCS.X > definingPointDimCS.X)
                 {
-                    dimLineEndPoint = new Point3d(wcsStartPoint.X + textMaxLength * 1.2, wcsStartPoint.Y, wcsStartPoint.Z);
+                    dimLineEndPoint = new Point3d(dimLineStartPoint.X + textMaxLength * 1.2, dimLineStartPoint.Y, dimLineStartPoint.Z);
                 }
                 else
                 {
-                    dimLineEndPoint = new Point3d(wcsStartPoint.X - textMaxLength * 1.2, wcsStartPoint.Y, wcsStartPoint.Z);
+                    dimLineEndPoint = new Point3d(dimLineStartPoint.X - textMaxLength * 1.2, dimLineStartPoint.Y, dimLineStartPoint.Z);
                 }
                 lineEndPoint = dimLineEndPoint.TransformBy(curOpt.DimCS);
             }
@@ -257,7 +256,6 @@ namespace DallaRel
         public void Append()
         {
             Database db = HostApplicationServices.WorkingDatabase;
-            Editor ed = Application.DocumentManager.GetDocument(db).Editor;
             // Start a transaction	
             using (Transaction trans = db.TransactionManager.StartTransaction())
             {

@@ -189,7 +189,6 @@ namespace DallaRel
         {
             List<TextStyleTableRecord> textStyleList = new List<TextStyleTableRecord>();
             Database db = HostApplicationServices.WorkingDatabase;
-            Editor ed = Application.DocumentManager.GetDocument(db).Editor;
 
             using (Transaction transaction = db.TransactionManager.StartTransaction())
             {
@@ -212,7 +211,6 @@ namespace DallaRel
         private void GetTextStyleIdAndWidthFactor()
         {
             Database db = HostApplicationServices.WorkingDatabase;
-            Editor ed = Application.DocumentManager.GetDocument(db).Editor;
 
             using (Transaction transaction = db.TransactionManager.StartTransaction())
             {
@@ -254,8 +252,7 @@ namespace DallaRel
                 Application.SetSystemVariable("DIMBLK", this.ArrowStyle);
                 // Puts the user's DIMBLK back, an empty one (the default arrow) included.
                 Application.SetSystemVariable("DIMBLK", dimblk);    //set system variable value to origin
-                Transaction transaction = db.TransactionManager.StartTransaction();
-                using (transaction)
+                using (Transaction transaction = db.TransactionManager.StartTransaction())
                 {
                     BlockTable blockTable = (BlockTable)transaction.GetObject(db.BlockTableId, OpenMode.ForRead);
                     // Looks the block up by ArrowStyle, so that name must be a block name that the
@@ -278,7 +275,7 @@ namespace DallaRel
 
             // Each branch also sets the editor's current UCS, so choosing an option changes the
             // drawing's active coordinate system.
-            if ((int)CS == (int)CoordinateSystem.CurCS)
+            if (CS == CoordinateSystem.CurCS)
             {
                 this.DimCS = ed.CurrentUserCoordinateSystem = DimOrdinateOption.curCS;
             }
@@ -291,7 +288,7 @@ namespace DallaRel
                 // Maps the world origin and axes onto a system whose origin is (BaseX, BaseY, 0)
                 // and whose axes are turned about Z. For example, RotateAngle 90 gives a radian
                 // value of about 1.5708, so the X axis points along world +Y.
-                Point3d xOrigin = Point3d.Origin, origin = new Point3d(BaseX, BaseY, 0);
+                Point3d worldOrigin = Point3d.Origin, origin = new Point3d(BaseX, BaseY, 0);
                 RotateRadian = this.RotateAngle * Math.PI / 180.0;
                 Vector3d xAxis = Vector3d.XAxis.RotateBy(this.RotateRadian, Vector3d.ZAxis);
                 Vector3d yAxis = Vector3d.YAxis.RotateBy(this.RotateRadian, Vector3d.ZAxis);
@@ -302,7 +299,7 @@ namespace DallaRel
                 if (this.Negate == true) { yAxis = yAxis.Negate(); }
 
                 this.DimCS= ed.CurrentUserCoordinateSystem = Matrix3d.AlignCoordinateSystem(
-                    xOrigin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis,
+                    worldOrigin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis,
                     origin, xAxis, yAxis, zAxis);
             }
             ed.UpdateScreen();

@@ -77,13 +77,13 @@ namespace DallaRel
             originTextsCopy.Add(entities[2] as DBText);
             originTextsCopy.Add(entities[3] as DBText);
             //计算照出线的坐标系到WCS的变换，不同的变换表示照出线在块下不同的位置
-            Vector3d yAxisTemp = originLineCopy.EndPoint - originLineCopy.StartPoint;
-            yAxisTemp = yAxisTemp.GetNormal();
-            Vector3d zAxisTemp = yAxisTemp.RotateBy(Math.PI / 2.0, Vector3d.ZAxis);
+            Vector3d xAxisTemp = originLineCopy.EndPoint - originLineCopy.StartPoint;
+            xAxisTemp = xAxisTemp.GetNormal();
+            Vector3d yAxisTemp = xAxisTemp.RotateBy(Math.PI / 2.0, Vector3d.ZAxis);
             // The frame has its origin at leader vertex 1 and its X axis along the line. Its Y
             // axis is that direction turned 90 degrees about world Z, which assumes the line lies
             // in the XY plane.
-            CoordinateSystem3d sourceCoordinateSystem3dTemp = new CoordinateSystem3d(originLeaderCopy.VertexAt(1), yAxisTemp, zAxisTemp);
+            CoordinateSystem3d sourceCoordinateSystem3dTemp = new CoordinateSystem3d(originLeaderCopy.VertexAt(1), xAxisTemp, yAxisTemp);
             // Maps world points into that frame. For a line from (0,0) to (0,10) with vertex 1 at
             // (0,0), the point (0,5) gets X=5 and (0,-3) gets X=-3.
             matrix = Matrix3d.AlignCoordinateSystem(sourceCoordinateSystem3dTemp.Origin, sourceCoordinateSystem3dTemp.Xaxis, sourceCoordinateSystem3dTemp.Yaxis, sourceCoordinateSystem3dTemp.Zaxis,
@@ -91,12 +91,9 @@ namespace DallaRel
             // Only the sign of this X is used, to tell which side of vertex 1 the leader start
             // lies on.
             originLeaderFirstPointUCS = originLeaderCopy.VertexAt(0).TransformBy(matrix);
-            string s1 = DallaRelRes.IDS_LEADER_FIRST_WCS_POINT;
-            string s2 = DallaRelRes.IDS_LEADER_SECOND_WCS_POINT;
-            string s3 = DallaRelRes.IDS_LEADER_FIRST_UCS_POINT;
-            ed.WriteMessage(s1 + originLeaderCopy.VertexAt(0).ToString());
-            ed.WriteMessage(s2 + originLeaderCopy.VertexAt(1).ToString());
-            ed.WriteMessage(s3 + originLeaderFirstPointUCS.ToString());
+            ed.WriteMessage(DallaRelRes.IDS_LEADER_FIRST_WCS_POINT + originLeaderCopy.VertexAt(0).ToString());
+            ed.WriteMessage(DallaRelRes.IDS_LEADER_SECOND_WCS_POINT + originLeaderCopy.VertexAt(1).ToString());
+            ed.WriteMessage(DallaRelRes.IDS_LEADER_FIRST_UCS_POINT + originLeaderFirstPointUCS.ToString());
         }
 
         //以下为修改块定义的函数，用事务在定义里修改实体。
@@ -161,7 +158,7 @@ namespace DallaRel
         /// <summary>
         /// 用于在对块引用进行Stretch时，当用户按下ESC取消移动时还原定义块
         /// </summary>
-        private void RestoreWhenPreesEsc(Entity entity)
+        private void RestoreWhenPressEsc(Entity entity)
         {
             // A zero offset puts everything back to the copies taken in the last GetGripPoints.
             ChangeBlockDefine(entity, new Vector3d(0,0,0));
@@ -212,7 +209,7 @@ namespace DallaRel
             // baseline.
             if (BNeedToRestore)
             {
-                RestoreWhenPreesEsc(entity);
+                RestoreWhenPressEsc(entity);
             }
         }
 
@@ -223,11 +220,6 @@ namespace DallaRel
         [CommandMethod("GripOverruleOnOff")]
         public static void GripOverruleOnOff()
         {
-            //获取主要参数
-            Database db = HostApplicationServices.WorkingDatabase;
-            Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
-            Editor ed = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor;
-                     
             if (overruling)
             {
                 Overrule.RemoveOverrule(RXObject.GetClass(typeof(BlockReference)),

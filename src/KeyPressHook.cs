@@ -80,7 +80,7 @@ namespace DallaRel
                 KeyBoardHookStruct struKeyBoardHookStruct;
 
                 struKeyBoardHookStruct = (KeyBoardHookStruct)Marshal.PtrToStructure(lParam, typeof(KeyBoardHookStruct));
-                System.Windows.Forms.Keys key = (System.Windows.Forms.Keys)System.Enum.Parse(typeof(System.Windows.Forms.Keys), struKeyBoardHookStruct.vkCode.ToString());
+                System.Windows.Forms.Keys key = (System.Windows.Forms.Keys)struKeyBoardHookStruct.vkCode;
 
                 if (key == System.Windows.Forms.Keys.Escape)
                 {

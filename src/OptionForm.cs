@@ -344,7 +344,6 @@ namespace DallaRel
 
         private void CB_ArrowStyle_DrawItem(object sender, DrawItemEventArgs e)
         {
-            Graphics g = e.Graphics;
             Rectangle cbBound = e.Bounds;
             Size imgSize = imageList1.ImageSize;
             Font fnt = Tools.GetFont();
@@ -362,7 +361,7 @@ namespace DallaRel
                     e.Graphics.FillRectangle(Brushes.White, cbBound);
                     imageList1.Draw(e.Graphics, new Point(cbBound.Left, cbBound.Top), e.Index);
                     e.Graphics.DrawString(n, fnt, Brushes.Black,
-                        (float)(cbBound.Left + imgSize.Width), (float)(cbBound.Top));
+                        cbBound.Left + imgSize.Width, cbBound.Top);
 
                     // Draw the focus rectangle.
                     e.DrawFocusRectangle();
@@ -372,7 +371,7 @@ namespace DallaRel
                     e.Graphics.FillRectangle(Brushes.LightBlue, cbBound);
                     imageList1.Draw(e.Graphics, new Point(cbBound.Left, cbBound.Top), e.Index);
                     e.Graphics.DrawString(n, fnt, Brushes.Black,
-                        (float)(cbBound.Left + imgSize.Width), (float)(cbBound.Top));
+                        cbBound.Left + imgSize.Width, cbBound.Top);
 
                     // Draw the focus rectangle.
                     e.DrawFocusRectangle();

@@ -213,16 +213,16 @@ namespace DallaRel
 
             if (DimBlkRef)
             {
-                tempList.Add(new ZwSoft.ZwCAD.DatabaseServices.TypedValue(0, "INSERT"));
+                tempList.Add(new ZwSoft.ZwCAD.DatabaseServices.TypedValue((int)ZwSoft.ZwCAD.DatabaseServices.DxfCode.Start, "INSERT"));
             }
             if (DimCircle)
             {
-                tempList.Add(new ZwSoft.ZwCAD.DatabaseServices.TypedValue(0, "CIRCLE"));
+                tempList.Add(new ZwSoft.ZwCAD.DatabaseServices.TypedValue((int)ZwSoft.ZwCAD.DatabaseServices.DxfCode.Start, "CIRCLE"));
             }
             if (DimPolyline)
             {
                 // Only lightweight polylines match, not old-style POLYLINE entities.
-                tempList.Add(new ZwSoft.ZwCAD.DatabaseServices.TypedValue(0, "LWPOLYLINE"));
+                tempList.Add(new ZwSoft.ZwCAD.DatabaseServices.TypedValue((int)ZwSoft.ZwCAD.DatabaseServices.DxfCode.Start, "LWPOLYLINE"));
             }
 
             tempList.Add(new ZwSoft.ZwCAD.DatabaseServices.TypedValue(-4, "or>"));

@@ -233,11 +233,11 @@ namespace DallaRel
 
         private void GetArrowObjectId()
         {
-            // An empty style clears DIMBLK, takes the id from a new Leader's Dimldrblk and puts
-            // the user's DIMBLK back.
+            // The user's DIMBLK is saved here, and each branch puts it back. An empty style clears
+            // DIMBLK and takes the id from a new Leader's Dimldrblk.
+            string dimblk = Application.GetSystemVariable("DIMBLK") as string;
             if (ArrowStyle == "")
             {
-                string dimblk = Application.GetSystemVariable("DIMBLK") as string;
                 Application.SetSystemVariable("DIMBLK", "");
                 using (Leader leader = new Leader())
                     this.ArrowStyleId = leader.Dimldrblk;
@@ -248,7 +248,6 @@ namespace DallaRel
                 Database db = Application.DocumentManager.MdiActiveDocument.Database;
                 // Setting DIMBLK to the arrow name makes the arrow block exist in the block table,
                 // so the lookup below can find it.
-                string dimblk = Application.GetSystemVariable("DIMBLK") as string;
                 Application.SetSystemVariable("DIMBLK", this.ArrowStyle);
                 // Puts the user's DIMBLK back, an empty one (the default arrow) included.
                 Application.SetSystemVariable("DIMBLK", dimblk);    //set system variable value to origin
